@@ -112,8 +112,8 @@ namespace evderix
                 return false;
 
             ProfileReader reader = new ProfileReader(SettingPath);
-            int id = reader.Read<int>("User", "ID", -1);
-            string user = reader.Read<string>("User", "Username", "");
+            int id = reader.Read("User", "ID", -1);
+            string user = reader.Read("User", "Username", "");
             // The signed-out placeholders written by SaveOptions, an ID of -1 and an empty
             // username, fail this test, so User stays null.
             if (id > 0 && !string.IsNullOrWhiteSpace(user))
@@ -121,19 +121,19 @@ namespace evderix
                 User = new UserInfo();
                 User.ID = id;
                 User.Username = user;
-                User.Fullname = reader.Read<string>("User", "Fullname", "");
-                User.CityID = reader.Read<int>("User", "CityID", -1);
+                User.Fullname = reader.Read("User", "Fullname", "");
+                User.CityID = reader.Read("User", "CityID", -1);
                 User.UserType = reader.ReadEnum<UserType>("User", "UserType", UserType.Student);
-                User.Level = reader.Read<string>("User", "Level", "");
+                User.Level = reader.Read("User", "Level", "");
             }
 
             // Each current value is passed as the fallback, so a missing key keeps the field's
             // default.
-            PdfUseExternalApp = reader.Read<bool>("General", "PdfUseExternalApp", PdfUseExternalApp);
-            VideoUseExternalApp = reader.Read<bool>("General", "VideoUseExternalApp", VideoUseExternalApp);
-            PdfDownloadThenShow = reader.Read<bool>("General", "PdfDownloadThenShow", PdfDownloadThenShow);
-            VideoDownloadThenShow = reader.Read<bool>("General", "VideoDownloadThenShow", VideoDownloadThenShow);
-            MyFont = reader.Read<Font>("General", "MyFont", MyFont);
+            PdfUseExternalApp = reader.Read("General", "PdfUseExternalApp", PdfUseExternalApp);
+            VideoUseExternalApp = reader.Read("General", "VideoUseExternalApp", VideoUseExternalApp);
+            PdfDownloadThenShow = reader.Read("General", "PdfDownloadThenShow", PdfDownloadThenShow);
+            VideoDownloadThenShow = reader.Read("General", "VideoDownloadThenShow", VideoDownloadThenShow);
+            MyFont = reader.Read("General", "MyFont", MyFont);
 
             return true;
         }

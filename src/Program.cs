@@ -1,6 +1,5 @@
 using evderix.Controllers;
 using evderix.Menus;
-using evderix.Models;
 using Newtonsoft.Json;
 using System;
 using System.Diagnostics;

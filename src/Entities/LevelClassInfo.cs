@@ -1,4 +1,5 @@
 using evderix.Utils;
+using System.Collections.Generic;
 
 namespace evderix.Entities
 {
@@ -33,6 +34,10 @@ namespace evderix.Entities
         /// </summary>
         public int Level { get => level; set => level = value; }
         public int BranchID { get => branchID; set => branchID = value; }
+        /// <summary>
+        /// پۆلەکانی ئەم ئاستە
+        /// </summary>
+        public List<ClassInfo> Classes { get; set; } = new List<ClassInfo>();
         /// <summary>
         /// List controls show the title; a null Title shows as blank.
         /// </summary>

@@ -11,7 +11,7 @@ namespace evderix.Utils {
     /// lets exceptions reach the caller.
     /// </summary>
     class ServerHelper {
-        public static string BaseUrl = "https://www.server.example/";
+        public static string BaseUrl = Environment.GetEnvironmentVariable("EVDERIX_SERVER") ?? "https://www.server.example/";
 
         private static string ReadInternal(string command, string json) {
             // These ServicePointManager settings apply to the whole process, so every later

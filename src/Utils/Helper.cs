@@ -1,0 +1,63 @@
+namespace evderix.Utils {
+    using System;
+    using System.Data;
+    using System.Globalization;
+    using Newtonsoft.Json.Linq;
+
+    /// <summary>
+    /// Reads typed values out of database rows, combo box items and server replies. A missing
+    /// column, DBNull, null or an unconvertible value gives defVal.
+    /// </summary>
+    static class Helper {
+        static object GetValue(DataRow dr, string column) {
+            if (dr == null || !dr.Table.Columns.Contains(column))
+                return null;
+            return dr[column];
+        }
+
+        public static int GetInt(DataRow dr, string column, int defVal) {
+            return GetInt(GetValue(dr, column), defVal);
+        }
+
+        public static string GetString(DataRow dr, string column) {
+            return GetString(dr, column, "");
+        }
+
+        public static string GetString(DataRow dr, string column, string defVal) {
+            return GetString(GetValue(dr, column), defVal);
+        }
+
+        public static T GetEnum<T>(DataRow dr, string column, T defVal) where T : struct {
+            string value = GetString(GetValue(dr, column), null);
+            T ret;
+            // Accepts the member's name or its number, as the tables store it.
+            if (value != null && Enum.TryParse(value, out ret))
+                return ret;
+            return defVal;
+        }
+
+        /// <summary>
+        /// value may be a string (a combo box item) or a JToken (a field of a server reply).
+        /// </summary>
+        public static int GetInt(object value, int defVal) {
+            if (value is JValue)
+                value = ((JValue)value).Value;
+            if (value == null || value is DBNull)
+                return defVal;
+            try {
+                return Convert.ToInt32(value, CultureInfo.InvariantCulture);
+            }
+            catch {
+                return defVal;
+            }
+        }
+
+        public static string GetString(object value, string defVal) {
+            if (value is JValue)
+                value = ((JValue)value).Value;
+            if (value == null || value is DBNull)
+                return defVal;
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+    }
+}
