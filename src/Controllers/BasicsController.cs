@@ -16,7 +16,7 @@ namespace evderix.Controllers
         /// </summary>
         public static decimal GetVer()
         {
-            return decimal.Parse(ServerHelper.ReadString("version", null).Trim(), CultureInfo.InvariantCulture);
+            return decimal.Parse(ServerHelper.ReadString("version", "{}").Trim(), CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -64,6 +64,8 @@ namespace evderix.Stubs
 
         public void Stop()
         {
+            if (!mListener.IsListening)
+                return;
             mListener.Stop();
             mListener.Close();
         }

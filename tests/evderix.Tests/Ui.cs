@@ -92,10 +92,10 @@ namespace evderix.Tests
             }
         }
 
-        /// <summary>Pumps the form's messages until the condition holds, for at most 20 seconds.</summary>
-        public static bool Until(Func<bool> condition)
+        /// <summary>Pumps the form's messages until the condition holds, for at most the seconds given.</summary>
+        public static bool Until(Func<bool> condition, int seconds = 20)
         {
-            var end = DateTime.Now.AddSeconds(20);
+            var end = DateTime.Now.AddSeconds(seconds);
             while (!condition() && DateTime.Now < end)
             {
                 Application.DoEvents();
