@@ -15,7 +15,6 @@ namespace evderix.Menus
 
         private void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
             this.mClassList = new System.Windows.Forms.ListBox();
             this.mClassImage = new System.Windows.Forms.PictureBox();
             this.mLessons = new System.Windows.Forms.DataGridView();
@@ -25,13 +24,11 @@ namespace evderix.Menus
             this.colPlan = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colDegree = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colQuiz = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.mLessonsSource = new System.Windows.Forms.BindingSource(this.components);
             this.doDownload = new System.Windows.Forms.Button();
             this.doSelfTest = new System.Windows.Forms.Button();
             this.doSignOut = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.mClassImage)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.mLessons)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.mLessonsSource)).BeginInit();
             this.SuspendLayout();
             // 
             // mClassList
@@ -71,7 +68,6 @@ namespace evderix.Menus
             this.colPlan,
             this.colDegree,
             this.colQuiz});
-            this.mLessons.DataSource = this.mLessonsSource;
             this.mLessons.Location = new System.Drawing.Point(220, 12);
             this.mLessons.Name = "mLessons";
             this.mLessons.ReadOnly = true;
@@ -178,7 +174,6 @@ namespace evderix.Menus
             this.Load += new System.EventHandler(this.ClassesForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.mClassImage)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.mLessons)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.mLessonsSource)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -192,7 +187,6 @@ namespace evderix.Menus
         private System.Windows.Forms.DataGridViewTextBoxColumn colPlan;
         private System.Windows.Forms.DataGridViewTextBoxColumn colDegree;
         private System.Windows.Forms.DataGridViewTextBoxColumn colQuiz;
-        private System.Windows.Forms.BindingSource mLessonsSource;
         private System.Windows.Forms.Button doDownload;
         private System.Windows.Forms.Button doSelfTest;
         private System.Windows.Forms.Button doSignOut;

@@ -67,8 +67,10 @@ namespace evderix.Menus
             ClassInfo classInfo = this.SelectedClass;
             if (classInfo == null)
                 return;
+            // The lessons come first: the picture loads in the background and holds a connection
+            // to the server until this thread takes it.
+            this.mLessons.DataSource = Controller.Instance.GetLessons(classInfo.ID);
             this.mClassImage.ImageLocation = classInfo.GetImageLocation(Options.DataPath);
-            this.mLessonsSource.DataSource = Controller.Instance.GetLessons(classInfo.ID);
         }
 
         private void mLessons_CellClick(object sender, DataGridViewCellEventArgs e)
@@ -76,14 +78,14 @@ namespace evderix.Menus
             ClassInfo classInfo = this.SelectedClass;
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || classInfo == null)
                 return;
-            LessonInfo lesson = this.mLessonsSource[e.RowIndex] as LessonInfo;
+            LessonInfo lesson = this.mLessons.Rows[e.RowIndex].DataBoundItem as LessonInfo;
             DataGridViewColumn column = this.mLessons.Columns[e.ColumnIndex];
 
             if (column == this.colQuiz)
             {
                 using (QuizForm form = new QuizForm(classInfo, lesson))
                     form.ShowDialog(this);
-                this.mLessonsSource.ResetBindings(false);
+                this.mLessons.Refresh();
                 return;
             }
 
@@ -164,7 +166,7 @@ namespace evderix.Menus
                     mLesson.ImplmentPlanDownloading = downloading;
                     mLesson.ImplmentPlanDownloadingPercent = percent;
                 }
-                mForm.mLessonsSource.ResetBindings(false);
+                mForm.mLessons.Refresh();
             }
         }
 
