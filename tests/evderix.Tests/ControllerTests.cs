@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using evderix.Controllers;
@@ -8,13 +9,13 @@ using Xunit;
 
 namespace evderix.Tests
 {
-    public class ControllerTests
+    public class ControllerTests : IDisposable
     {
-        static void SignIn(string username, string password)
+        readonly Stubs.StubServer server = Ui.StartServer();
+
+        public void Dispose()
         {
-            Ui.FreshData();
-            string message;
-            Options.User = BasicsController.Login(username, password, out message);
+            server.Stop();
         }
 
         [Theory]
@@ -27,7 +28,7 @@ namespace evderix.Tests
             var data = JObject.Parse(File.ReadAllText("data.json"));
             data["Version"] = decimal.Parse(version, System.Globalization.CultureInfo.InvariantCulture);
             File.WriteAllText(Path.Combine(folder, "data.json"), data.ToString());
-            var server = Ui.StartServer(folder);
+            var versionServer = Ui.StartServer(folder);
             try
             {
                 Assert.Equal(decimal.Parse(version, System.Globalization.CultureInfo.InvariantCulture), BasicsController.GetVer());
@@ -44,25 +45,17 @@ namespace evderix.Tests
             }
             finally
             {
-                server.Stop();
+                versionServer.Stop();
             }
         }
 
         [Fact]
         public void AWrongPasswordIsRefusedWithTheServersMessage()
         {
-            var server = Ui.StartServer();
-            try
-            {
-                string message;
-                Assert.Null(BasicsController.Login("student", "wrong", out message));
-                Assert.Equal("ناوی بەکارهێنەر یان وشەی نهێنی هەڵەیە", message);
-                Assert.Equal(UserType.Student, BasicsController.Login("student", "1234", out message).UserType);
-            }
-            finally
-            {
-                server.Stop();
-            }
+            string message;
+            Assert.Null(BasicsController.Login("student", "wrong", out message));
+            Assert.Equal("ناوی بەکارهێنەر یان وشەی نهێنی هەڵەیە", message);
+            Assert.Equal(UserType.Student, BasicsController.Login("student", "1234", out message).UserType);
         }
 
         static string Describe(System.Collections.Generic.List<LevelClassInfo> levels)
@@ -79,8 +72,7 @@ namespace evderix.Tests
         [Fact]
         public void ClassesAndLessonsComeFromTheServerThenFromTheDatabase()
         {
-            var server = Ui.StartServer();
-            SignIn("teacher", "5678");
+            Ui.SignIn("teacher", "5678");
             var levels = Controller.Instance.GetUserClasses();
             var lessons = Controller.Instance.GetLessons(10);
             server.Stop();
@@ -97,29 +89,21 @@ namespace evderix.Tests
         [Fact]
         public void AQuizReplyIsGradedAndTheDegreeComesIntoTheLesson()
         {
-            var server = Ui.StartServer();
-            try
-            {
-                SignIn("student", "1234");
-                var lesson = Controller.Instance.GetLessons(10)[0];
-                lesson.Questions[0].ChosenAnswer = 2;
-                lesson.Questions[1].ChosenAnswer = 1;
-                lesson.Questions[2].ChosenAnswer = 1;
+            Ui.SignIn("student", "1234");
+            var lesson = Controller.Instance.GetLessons(10)[0];
+            lesson.Questions[0].ChosenAnswer = 2;
+            lesson.Questions[1].ChosenAnswer = 1;
+            lesson.Questions[2].ChosenAnswer = 1;
 
-                var reply = ClassController.Reply(Options.User.ID, lesson.ID, lesson.Questions);
-                Assert.Equal(1, (int)reply["Status"]);
-                Assert.Equal("نمرەکەت 7 لە 10", (string)reply["Message"]);
+            var reply = ClassController.Reply(Options.User.ID, lesson.ID, lesson.Questions);
+            Assert.Equal(1, (int)reply["Status"]);
+            Assert.Equal("نمرەکەت 7 لە 10", (string)reply["Message"]);
 
-                Controller.Instance.UpdateQuizFromServer(lesson);
-                Assert.Equal("7 لە 10", lesson.DegreeDisplay);
-                Assert.Equal(new int?[] { 2, 0, 5 }, lesson.Questions.Select(q => q.UserDegree));
-                server.Stop();
-                Assert.Equal("7 لە 10", Controller.Instance.GetLessons(10)[0].DegreeDisplay);
-            }
-            finally
-            {
-                server.Stop();
-            }
+            Controller.Instance.UpdateQuizFromServer(lesson);
+            Assert.Equal("7 لە 10", lesson.DegreeDisplay);
+            Assert.Equal(new int?[] { 2, 0, 5 }, lesson.Questions.Select(q => q.UserDegree));
+            server.Stop();
+            Assert.Equal("7 لە 10", Controller.Instance.GetLessons(10)[0].DegreeDisplay);
         }
     }
 }

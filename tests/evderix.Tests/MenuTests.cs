@@ -18,14 +18,6 @@ namespace evderix.Tests
             server.Stop();
         }
 
-        static void SignIn(string username, string password)
-        {
-            Ui.FreshData();
-            string message;
-            Options.User = BasicsController.Login(username, password, out message);
-            Options.SaveOptions();
-        }
-
         static string LessonFile(int classID, string name)
         {
             return Path.Combine(Options.DataPath, "classes", "c" + classID, name);
@@ -77,7 +69,7 @@ namespace evderix.Tests
             System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
 
-            SignIn("student", "1234");
+            Ui.SignIn("student", "1234");
             Ui.Run(() =>
             {
                 var form = new ClassesForm();
@@ -85,11 +77,14 @@ namespace evderix.Tests
                 var grid = Ui.Find<DataGridView>(form, "mLessons");
                 Assert.Equal(3, grid.Rows.Count);
                 var lesson = (LessonInfo)grid.Rows[0].DataBoundItem;
+                var shown = new System.Collections.Generic.List<string>();
+                grid.Invalidated += (s, e) => shown.Add(lesson.BookPagesDisplay);
                 Ui.Call(form, "mLessons_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["colBookPages"].Index, 0));
 
                 Assert.True(Ui.Until(() => File.Exists(opened)));
                 Assert.Equal(LessonFile(10, "l100.pdf"), File.ReadAllText(opened).Trim());
                 Assert.True(File.Exists(LessonFile(10, "l100.pdf")));
+                Assert.Contains(shown, text => text.StartsWith("دادەبەزێت ") && text.EndsWith("%"));
                 Assert.False(lesson.PdfDownloading);
                 Assert.Equal("l100.pdf", grid.Rows[0].Cells["colBookPages"].Value);
             });
@@ -98,7 +93,7 @@ namespace evderix.Tests
         [Fact]
         public void TheBulkDownloadFetchesOneClassOrAllAndCancelStopsIt()
         {
-            SignIn("teacher", "5678");
+            Ui.SignIn("teacher", "5678");
             Ui.Run(() =>
             {
                 Func<int, DownloadForm> start = index =>
@@ -132,7 +127,7 @@ namespace evderix.Tests
         [Fact]
         public void SignOutForgetsTheUserForTheNextStart()
         {
-            SignIn("student", "1234");
+            Ui.SignIn("student", "1234");
             Ui.Run(() =>
             {
                 var form = new ClassesForm();

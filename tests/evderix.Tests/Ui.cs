@@ -132,6 +132,15 @@ namespace evderix.Tests
             return server;
         }
 
+        /// <summary>Fresh data with the user signed in and kept, as StartupForm leaves it.</summary>
+        public static void SignIn(string username, string password)
+        {
+            FreshData();
+            string message;
+            Options.User = evderix.Controllers.BasicsController.Login(username, password, out message);
+            Options.SaveOptions();
+        }
+
         /// <summary>A new, empty data folder with the database made as the program makes it.</summary>
         public static void FreshData()
         {
