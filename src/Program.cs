@@ -28,7 +28,7 @@ namespace evderix
                 {
                     if (MessageBox.Show("وەشانی نوێی ئەپی ویندۆزی هەورەفێرگە بەردەستە. دەتانهەوێت ئەپی نوێ دابەزێنن؟", "هەورەفێرگە", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        Process.Start("https://www.downloads.example/app/win.php");
+                        Utils.Helper.Open("https://www.downloads.example/app/win.php");
                         // Returning here skips logging, settings and the database, so the app
                         // exits once the download page is opened.
                         return;

@@ -86,6 +86,8 @@ namespace evderix
                 page.Controls.Add(ctl);
                 mTabs.TabPages.Add(page);
             }
+            // Under Mono adding the first tab already raises SelectedIndexChanged, as the last tab.
+            mTabs_SelectedIndexChanged(mTabs, EventArgs.Empty);
         }
 
         private void doClose_Click(object sender, EventArgs e)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Net;
 using System.Windows.Forms;
 using evderix.Controllers;
@@ -131,12 +130,7 @@ namespace evderix.Menus
                     return;
                 try
                 {
-                    // Mono's shell execute can't hand a document to its program on Linux, where
-                    // xdg-open is the system's way to open it.
-                    if (Environment.OSVersion.Platform == PlatformID.Unix)
-                        Process.Start("xdg-open", "\"" + FinalResult + "\"");
-                    else
-                        Process.Start(FinalResult.ToString());
+                    Helper.Open(FinalResult.ToString());
                 }
                 catch (Exception ex)
                 {

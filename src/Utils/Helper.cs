@@ -59,5 +59,16 @@ namespace evderix.Utils {
                 return defVal;
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// Opens a document or an address with the system's program. Mono's shell execute can't
+        /// hand either on under Linux, where xdg-open is the system's way to open it.
+        /// </summary>
+        public static void Open(string target) {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + target + "\"");
+            else
+                System.Diagnostics.Process.Start(target);
+        }
     }
 }

@@ -35,12 +35,18 @@ namespace evderix.Tests
                 Ui.FreshData();
                 Ui.Run(() =>
                 {
-                    Ui.Answer = System.Windows.Forms.DialogResult.No;
+                    var opened = Ui.FakeOpener();
+                    Ui.Answer = System.Windows.Forms.DialogResult.Yes;
                     bool started = false;
                     Ui.OnForm = form => { started |= form is StartupForm; form.Close(); };
                     typeof(Options).Assembly.GetType("evderix.Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-                    Assert.True(started);
+                    Assert.Equal(!asks, started);
                     Assert.Equal(asks, Ui.Messages.Any(m => m.Contains("وەشانی نوێ")));
+                    if (asks)
+                    {
+                        Assert.True(Ui.Until(() => File.Exists(opened)));
+                        Assert.Equal("https://www.downloads.example/app/win.php", File.ReadAllText(opened).Trim());
+                    }
                 });
             }
             finally

@@ -61,14 +61,7 @@ namespace evderix.Tests
         [Fact]
         public void AFileCellDownloadsTheFileAndOpensIt()
         {
-            var bin = Path.Combine(Path.GetTempPath(), "evderix-open");
-            Directory.CreateDirectory(bin);
-            var opened = Path.Combine(bin, "opened.txt");
-            File.Delete(opened);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
-
+            var opened = Ui.FakeOpener();
             Ui.SignIn("student", "1234");
             Ui.Run(() =>
             {

@@ -47,6 +47,7 @@ namespace evderix.Tests
             // As a user would, lets the question's picture arrive before answering.
             Assert.True(Ui.Until(() => File.Exists(Picture) && new FileInfo(Picture).Length > 0));
             Ui.Until(() => false, 1);
+            Assert.Equal("دواتر", Ui.Find<Button>(form, "doNext").Text);
             Ui.Click(form, "doNext");
             Ui.Click(form, "doNext");
             Assert.Equal("ناردن", Ui.Find<Button>(form, "doNext").Text);

@@ -132,6 +132,19 @@ namespace evderix.Tests
             return server;
         }
 
+        /// <summary>Puts a fake xdg-open first on PATH and gives the file it writes what it opens to.</summary>
+        public static string FakeOpener()
+        {
+            var bin = Path.Combine(Path.GetTempPath(), "evderix-open");
+            Directory.CreateDirectory(bin);
+            var opened = Path.Combine(bin, "opened.txt");
+            File.Delete(opened);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            return opened;
+        }
+
         /// <summary>Fresh data with the user signed in and kept, as StartupForm leaves it.</summary>
         public static void SignIn(string username, string password)
         {
