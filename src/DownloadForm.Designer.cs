@@ -155,6 +155,7 @@ namespace evderix
             this.RightToLeftLayout = true;
             this.Text = "داگرتنی وانەکان";
             this.Load += new System.EventHandler(this.DownloadForm_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.DownloadForm_FormClosed);
             this.groupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -214,6 +214,17 @@ namespace evderix
          else this.Close();
         }
 
+        /// <summary>
+        /// A window closed during a run ends it, as Cancel does: the timer stops, and a tick or a
+        /// lesson-list loop still running stops at its next check.
+        /// </summary>
+        private void DownloadForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            this.mPause = true;
+            if (this.mTimer != null)
+                this.mTimer.Stop();
+        }
+
         private void DownloadForm_Load(object sender, EventArgs e)
         {
             Options.ApplyFont(this);

@@ -208,7 +208,7 @@ namespace evderix
                 // Row 1 holds the form title, row 2 the headers, and questions start at row 3.
                 int row = 1;
                 sheet.Cells[row, 1].Value = this.Text;
-                sheet.Cells[row, 1, row, 1].Merge = true;
+                sheet.Cells[row, 1, row, 7].Merge = true;
                 row++;
 
 
@@ -238,9 +238,11 @@ namespace evderix
                     try
                     {
                         string imageFile = mQuestions[i].QuestionInfo.GetImageLocation(Options.DataPath, mClassInfo, mQuestions[i].QuestionInfo.Lesson);
+                        // The picture's bytes go into the workbook here, so the file is let go at once.
                         if (!string.IsNullOrEmpty(imageFile))
+                        using (Image image = Image.FromFile(imageFile))
                         {
-                            OfficeOpenXml.Drawing.ExcelPicture pic = sheet.Drawings.AddPicture("q" + i, Image.FromFile(imageFile));
+                            OfficeOpenXml.Drawing.ExcelPicture pic = sheet.Drawings.AddPicture("q" + i, image);
                             // Scales the picture to 150 pixels high, keeping its aspect ratio. A
                             // 300×200 image becomes 225×150.
                             pic.SetSize((int)(150.0 * pic.Image.Width / (1.0 * pic.Image.Height)), 150);

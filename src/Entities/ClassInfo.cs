@@ -41,9 +41,13 @@ namespace evderix.Entities
             // These settings apply to every connection in the process.
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
+            // The picture is fetched under a name of its own and takes the cache name only once all
+            // of it has arrived, so a fetch that is running, failed or was cancelled is not cached.
+            string part = ret + "." + Guid.NewGuid().ToString("N");
             using (WebClient client = new WebClient())
             {
-                client.DownloadFileAsync(new Uri(this.Image), ret);
+                client.DownloadFileCompleted += (s, e) => Helper.KeepDownload(part, ret, e);
+                client.DownloadFileAsync(new Uri(this.Image), part);
             }
 
             return this.Image;

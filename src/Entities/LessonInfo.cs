@@ -331,15 +331,16 @@ namespace evderix.Entities
                 {
                     if (notify != null)
                     {
-                        // FinalResult is set before starting the download because the completion
-                        // handler only calls Completed(); the path must already be in place.
+                        // FinalResult is set before starting the download; the completion handler
+                        // clears it when the file did not arrive.
                         notify.FinalResult = folderPath;
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
+                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
                         // notify travels as the user token, and the handlers below read it back
                         // from e.UserState. This returns at once, so the returned path may not
                         // exist yet.
-                        client.DownloadFileAsync(new Uri(BookPages), folderPath, notify);
+                        client.DownloadFileAsync(new Uri(BookPages), part, notify);
                     }
                     else
                         client.DownloadFile(new Uri(BookPages), folderPath);
@@ -404,8 +405,9 @@ namespace evderix.Entities
                         // Set before the async start so Completed() finds the local path.
                         notify.FinalResult = folderPath;
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
-                        client.DownloadFileAsync(new Uri(Video), folderPath, notify);
+                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
+                        client.DownloadFileAsync(new Uri(Video), part, notify);
                     }
                     else
                         client.DownloadFile(new Uri(Video), folderPath);
@@ -467,8 +469,9 @@ namespace evderix.Entities
                     {
                         notify.FinalResult = folderPath;
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
-                        client.DownloadFileAsync(new Uri(PPT), folderPath, notify);
+                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
+                        client.DownloadFileAsync(new Uri(PPT), part, notify);
                     }
                     else
                         client.DownloadFile(new Uri(PPT), folderPath);
@@ -531,8 +534,9 @@ namespace evderix.Entities
                         notify.FinalResult = folderPath;
 
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
-                        client.DownloadFileAsync(new Uri(ImplmentPlanFile), folderPath, notify);
+                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
+                        client.DownloadFileAsync(new Uri(ImplmentPlanFile), part, notify);
                     }
                     else
                         client.DownloadFile(new Uri(ImplmentPlanFile), folderPath);
@@ -550,18 +554,21 @@ namespace evderix.Entities
         }
 
         /// <summary>
-        /// Completed() is called whether the download finished, failed or was cancelled.
-        /// FinalResult still holds the cache path in every case, so the notify target sees the same
-        /// result.
+        /// The file was fetched to part and takes the cache name only when all of it has arrived.
+        /// Completed() is called whether the download finished, failed or was cancelled, and
+        /// FinalResult is null when the cache path does not hold the file.
         /// </summary>
-        void client_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        void client_DownloadFileCompleted(string part, string folderPath, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            bool kept = Helper.KeepDownload(part, folderPath, e);
             if (e.UserState != null)
             {
 
                 IDownloadNotify notify = e.UserState as IDownloadNotify;
                 if (notify != null)
                 {
+                    if (!kept)
+                        notify.FinalResult = null;
                     notify.Completed();
                 }
             }

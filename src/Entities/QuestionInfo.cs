@@ -223,9 +223,12 @@ namespace evderix.Entities
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             using (var client = new WebClient())
             {
-                // The download runs in the background with no progress or completion handler, and
-                // the method does not wait for it.
-                client.DownloadFileAsync(new Uri(this.File), folderPath);
+                // The download runs in the background, and the method does not wait for it. It is
+                // fetched under a name of its own and takes the cache name only once all of it has
+                // arrived, so a running, failed or cancelled one is not cached.
+                string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                client.DownloadFileCompleted += (s, e) => Helper.KeepDownload(part, folderPath, e);
+                client.DownloadFileAsync(new Uri(this.File), part);
             }
 
 

@@ -1,7 +1,9 @@
 namespace evderix.Utils {
     using System;
+    using System.ComponentModel;
     using System.Data;
     using System.Globalization;
+    using System.IO;
     using Newtonsoft.Json.Linq;
 
     /// <summary>
@@ -69,6 +71,19 @@ namespace evderix.Utils {
                 System.Diagnostics.Process.Start("xdg-open", "\"" + target + "\"");
             else
                 System.Diagnostics.Process.Start(target);
+        }
+
+        /// <summary>
+        /// Ends a download fetched to part: a whole one takes the cache name path, and a failed or
+        /// cancelled one, or one that another download of the same file beat, is deleted. Returns
+        /// whether path holds the file.
+        /// </summary>
+        public static bool KeepDownload(string part, string path, AsyncCompletedEventArgs e) {
+            if (e.Error == null && !e.Cancelled && !File.Exists(path))
+                File.Move(part, path);
+            else
+                File.Delete(part);
+            return File.Exists(path);
         }
     }
 }

@@ -28,8 +28,9 @@ namespace evderix.Utils
         /// </summary>
         private bool Block(ref string stackTrace)
         {
+            // With blocking off, every entry is written.
             if (!Logger.EnableBlock)
-                return true;
+                return false;
 
             int index = stackTrace.LastIndexOf('\n');
             string lastPart = index < 0 ? stackTrace : stackTrace.Substring(index + 1);

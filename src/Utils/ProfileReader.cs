@@ -184,8 +184,8 @@ namespace evderix.Utils
                 try
                 {
                     TypeConverter tc = TypeDescriptor.GetConverter(typeof(Font));
-                    // Font is parsed with the invariant culture, while SizeF below uses the
-                    // current culture, so a SizeF string may not read back under another culture.
+                    // Font is parsed with the invariant culture, as is SizeF below, so both read
+                    // back under any culture.
                     Font ret = (Font)tc.ConvertFromInvariantString(value);
                     return ret;
                 }
@@ -205,7 +205,7 @@ namespace evderix.Utils
                 try
                 {
                     TypeConverter tc = TypeDescriptor.GetConverter(typeof(SizeF));
-                    SizeF size = (SizeF)tc.ConvertFromString(value);
+                    SizeF size = (SizeF)tc.ConvertFromInvariantString(value);
                     return size;
                 }
                 catch

@@ -56,8 +56,12 @@ namespace evderix.Utils
             }
             catch (Exception ex)
             {
-                if (ShouldHaveFile)
+                if (ShouldHaveFile || File.Exists(mPath))
                     Logger.Log(ex);
+                // A file that is there but can't be read is not written over: with no path,
+                // WriteFile leaves it as it is.
+                if (File.Exists(mPath))
+                    mPath = null;
 
                 // A failed read still leaves an empty list, never null, so the find functions can
                 // iterate.
@@ -67,7 +71,8 @@ namespace evderix.Utils
 
         protected void WriteFile()
         {
-            // If the file name hasn't been set yet, no writing to file.
+            // If the file name hasn't been set yet, or the file could not be read, no writing to
+            // file.
             if (string.IsNullOrEmpty(mPath))
                 return;
 

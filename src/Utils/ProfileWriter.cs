@@ -81,7 +81,9 @@ namespace evderix.Utils {
         /// <param name="value">SizeF type Value to be written</param>
         public void Write(string section, string key, SizeF value) {
             var sc = TypeDescriptor.GetConverter(typeof(SizeF));
-            string sString = sc.ConvertToString(value);
+            // Invariant culture, as for Font: a culture whose list separator is ';' would start a
+            // comment inside the value.
+            string sString = sc.ConvertToInvariantString(value);
             Write(section, key, sString);
         }
 

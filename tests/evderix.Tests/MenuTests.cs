@@ -80,11 +80,19 @@ namespace evderix.Tests
                 Assert.Contains(shown, text => text.StartsWith("دادەبەزێت ") && text.EndsWith("%"));
                 Assert.False(lesson.PdfDownloading);
                 Assert.Equal("l100.pdf", grid.Rows[0].Cells["colBookPages"].Value);
+
+                // A file that the server does not have is neither opened nor kept.
+                File.Delete(opened);
+                lesson.BookPages = server.BaseUrl + "files/none.pdf";
+                Ui.Call(form, "mLessons_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["colBookPages"].Index, 0));
+                Ui.Until(() => File.Exists(opened), 2);
+                Assert.False(File.Exists(opened));
+                Assert.Empty(Directory.GetFiles(Path.Combine(Options.DataPath, "classes", "c10"), "none.pdf*"));
             });
         }
 
         [Fact]
-        public void TheBulkDownloadFetchesOneClassOrAllAndCancelStopsIt()
+        public void TheBulkDownloadFetchesOneClassOrAllAndCancelOrClosingStopsIt()
         {
             Ui.SignIn("teacher", "5678");
             Ui.Run(() =>
@@ -104,6 +112,10 @@ namespace evderix.Tests
                 Assert.True(Ui.Until(() => cancelled.IsDisposed));
                 Assert.False(File.Exists(LessonFile(10, "l100.mp4")));
 
+                start(0).Close();
+                Ui.Until(() => false, 1);
+                Assert.False(File.Exists(LessonFile(10, "l100.mp4")));
+
                 var one = start(1);
                 Assert.True(Ui.Until(() => Ui.Find<Button>(one, "doStart").Enabled));
                 Assert.All(new[] { "l100.mp4", "l101.pdf", "l102-plan.docx" }, f => Assert.True(File.Exists(LessonFile(10, f))));
@@ -114,6 +126,30 @@ namespace evderix.Tests
                 var all = start(0);
                 Assert.True(Ui.Until(() => Ui.Find<Button>(all, "doStart").Enabled));
                 Assert.All(new[] { LessonFile(11, "l110.pdf"), LessonFile(20, "l200.mp4"), LessonFile(20, "l200-plan.docx") }, f => Assert.True(File.Exists(f)));
+            });
+        }
+
+        [Fact]
+        public void AClassPictureIsKeptOnlyOnceItHasAllArrived()
+        {
+            Ui.SignIn("student", "1234");
+            Ui.Run(() =>
+            {
+                var form = new ClassesForm();
+                form.Show();
+                var picture = Ui.Find<PictureBox>(form, "mClassImage");
+                Assert.Equal(server.BaseUrl + "files/c10.png", picture.ImageLocation);
+                Assert.True(Ui.Until(() => File.Exists(LessonFile(10, "c10.png"))));
+                Assert.Equal(new FileInfo(Path.Combine("files", "c10.png")).Length, new FileInfo(LessonFile(10, "c10.png")).Length);
+                Assert.Equal(LessonFile(10, "c10.png"), ((ClassInfo)Ui.Call(form, "get_SelectedClass")).GetImageLocation(Options.DataPath));
+
+                // A picture that the server does not have is asked for again, not kept empty.
+                var missing = new ClassInfo { ID = 11, Image = server.BaseUrl + "files/none.png" };
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.Equal(missing.Image, missing.GetImageLocation(Options.DataPath));
+                    Ui.Until(() => false, 1);
+                }
             });
         }
 
