@@ -33,8 +33,7 @@ namespace evderix.Utils {
             // it.
             var httpResponse = httpWebRequest.GetResponse();
             using (var streamReader = new StreamReader(httpResponse.GetResponseStream())) {
-                var result = streamReader.ReadToEnd();
-                return result;
+                return streamReader.ReadToEnd();
             }
         }
 
@@ -51,10 +50,9 @@ namespace evderix.Utils {
                 }
             }
 
-            var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+            var httpResponse = httpWebRequest.GetResponse();
             using (var streamReader = new StreamReader(httpResponse.GetResponseStream())) {
-                var result = streamReader.ReadToEnd();
-                return result;
+                return streamReader.ReadToEnd();
             }
         }
 
@@ -74,8 +72,7 @@ namespace evderix.Utils {
             // request, including a reply that arrives but is not valid JSON.
             for (int i = 0; i < 3; ++i) {
                 try {
-                    var result = ReadObjectInternal(command, json);
-                    return result;
+                    return ReadObjectInternal(command, json);
                 }
                 catch (Exception ex) {
                     Logger.Log(ex);
@@ -87,9 +84,7 @@ namespace evderix.Utils {
         }
 
         private static JObject ReadObjectInternal(string command, string json) {
-            var result = ReadInternal(command, json);
-            var data = JObject.Parse(result);
-            return data;
+            return JObject.Parse(ReadInternal(command, json));
         }
 
         public static JArray ReadArray(string command, JObject data) {
@@ -105,8 +100,7 @@ namespace evderix.Utils {
         public static JArray ReadArray(string command, string json) {
             for (int i = 0; i < 3; ++i) {
                 try {
-                    var result = ReadArrayInternal(command, json);
-                    return result;
+                    return ReadArrayInternal(command, json);
                 }
                 catch (Exception ex) {
                     Logger.Log(ex);
@@ -117,9 +111,7 @@ namespace evderix.Utils {
         }
 
         private static JArray ReadArrayInternal(string command, string json) {
-            var result = ReadInternal(command, json);
-            var data = JArray.Parse(result);
-            return data;
+            return JArray.Parse(ReadInternal(command, json));
         }
 
         /// <summary>
@@ -146,8 +138,7 @@ namespace evderix.Utils {
         public static T Read<T>(string command, string json) where T : class {
             for (int i = 0; i < 3; ++i) {
                 try {
-                    var result = ReadInternal<T>(command, json);
-                    return result;
+                    return ReadInternal<T>(command, json);
                 }
                 catch (Exception ex) {
                     Logger.Log(ex);
@@ -158,11 +149,9 @@ namespace evderix.Utils {
         }
 
         private static T ReadInternal<T>(string command, string json) {
-            var result = ReadInternal(command, json);
             // A body of the JSON literal null deserializes to null. That counts as success and is
             // not retried.
-            var data = JsonConvert.DeserializeObject<T>(result);
-            return data;
+            return JsonConvert.DeserializeObject<T>(ReadInternal(command, json));
         }
     }
 }
