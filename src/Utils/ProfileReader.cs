@@ -186,8 +186,7 @@ namespace evderix.Utils
                     TypeConverter tc = TypeDescriptor.GetConverter(typeof(Font));
                     // Font is parsed with the invariant culture, as is SizeF below, so both read
                     // back under any culture.
-                    Font ret = (Font)tc.ConvertFromInvariantString(value);
-                    return ret;
+                    return (Font)tc.ConvertFromInvariantString(value);
                 }
                 catch
                 {
@@ -205,8 +204,7 @@ namespace evderix.Utils
                 try
                 {
                     TypeConverter tc = TypeDescriptor.GetConverter(typeof(SizeF));
-                    SizeF size = (SizeF)tc.ConvertFromInvariantString(value);
-                    return size;
+                    return (SizeF)tc.ConvertFromInvariantString(value);
                 }
                 catch
                 {

@@ -66,8 +66,7 @@ namespace evderix.Utils {
         public void Write(string section, string key, Font value) {
             var fc = TypeDescriptor.GetConverter(typeof(Font));
             // Invariant culture keeps the text the same whatever the current culture is.
-            string fString = fc.ConvertToInvariantString(value);
-            Write(section, key, fString);
+            Write(section, key, fc.ConvertToInvariantString(value));
         }
 
 
@@ -83,8 +82,7 @@ namespace evderix.Utils {
             var sc = TypeDescriptor.GetConverter(typeof(SizeF));
             // Invariant culture, as for Font: a culture whose list separator is ';' would start a
             // comment inside the value.
-            string sString = sc.ConvertToInvariantString(value);
-            Write(section, key, sString);
+            Write(section, key, sc.ConvertToInvariantString(value));
         }
 
         /// <summary>
