@@ -20,6 +20,6 @@ namespace GDIDraw {
         R2_MERGEPENNOT = 14,
         R2_MERGEPEN = 15,
         R2_WHITE = 16,
-        R2_LAST = 16
+        R2_LAST = R2_WHITE
     }
 }
