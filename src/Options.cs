@@ -31,10 +31,7 @@ namespace evderix
             {
                 // SpecialFolder.Personal is the user's Documents folder, and every data file lives
                 // in its evderix-data subfolder.
-                string appData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-                appData = Path.Combine(appData, "evderix-data");
-
-                return appData;
+                return Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "evderix-data");
             }
         }
         public static string DbPath

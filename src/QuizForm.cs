@@ -126,8 +126,6 @@ namespace evderix
                 return false;
             }
 
-            ///###///Send response
-            
             JObject jobj = ClassController.Reply(Options.User.ID, mLessonInfo.ID, mLessonInfo.Questions);
             // A null reply returns false with no message, so the form stays open and the student
             // can send again.

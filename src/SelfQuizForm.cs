@@ -70,8 +70,7 @@ namespace evderix
             // than the limit, all are kept.
             while (questions.Count > mNumQuestions)
             {
-                int idx = rnd.Next(0, questions.Count);
-                questions.RemoveAt(idx);
+                questions.RemoveAt(rnd.Next(0, questions.Count));
             }
 
             for (int i = 0; i < questions.Count; i++)
