@@ -43,7 +43,7 @@ namespace evderix.Entities
 
             // The picture is fetched under a name of its own and takes the cache name only once all
             // of it has arrived, so a fetch that is running, failed or was cancelled is not cached.
-            string part = ret + "." + Guid.NewGuid().ToString("N");
+            string part = Helper.PartPath(ret);
             using (WebClient client = new WebClient())
             {
                 client.DownloadFileCompleted += (s, e) => Helper.KeepDownload(part, ret, e);

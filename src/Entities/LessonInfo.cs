@@ -335,7 +335,7 @@ namespace evderix.Entities
                         // clears it when the file did not arrive.
                         notify.FinalResult = folderPath;
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        string part = Helper.PartPath(folderPath);
                         client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
                         // notify travels as the user token, and the handlers below read it back
                         // from e.UserState. This returns at once, so the returned path may not
@@ -405,7 +405,7 @@ namespace evderix.Entities
                         // Set before the async start so Completed() finds the local path.
                         notify.FinalResult = folderPath;
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        string part = Helper.PartPath(folderPath);
                         client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
                         client.DownloadFileAsync(new Uri(Video), part, notify);
                     }
@@ -469,7 +469,7 @@ namespace evderix.Entities
                     {
                         notify.FinalResult = folderPath;
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        string part = Helper.PartPath(folderPath);
                         client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
                         client.DownloadFileAsync(new Uri(PPT), part, notify);
                     }
@@ -534,7 +534,7 @@ namespace evderix.Entities
                         notify.FinalResult = folderPath;
 
                         client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                        string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                        string part = Helper.PartPath(folderPath);
                         client.DownloadFileCompleted += (s, e) => client_DownloadFileCompleted(part, folderPath, e);
                         client.DownloadFileAsync(new Uri(ImplmentPlanFile), part, notify);
                     }

@@ -226,7 +226,7 @@ namespace evderix.Entities
                 // The download runs in the background, and the method does not wait for it. It is
                 // fetched under a name of its own and takes the cache name only once all of it has
                 // arrived, so a running, failed or cancelled one is not cached.
-                string part = folderPath + "." + Guid.NewGuid().ToString("N");
+                string part = Helper.PartPath(folderPath);
                 client.DownloadFileCompleted += (s, e) => Helper.KeepDownload(part, folderPath, e);
                 client.DownloadFileAsync(new Uri(this.File), part);
             }

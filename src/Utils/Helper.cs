@@ -74,6 +74,13 @@ namespace evderix.Utils {
         }
 
         /// <summary>
+        /// A name of its own beside path, for a download to arrive under until KeepDownload ends it.
+        /// </summary>
+        public static string PartPath(string path) {
+            return path + "." + Guid.NewGuid().ToString("N");
+        }
+
+        /// <summary>
         /// Ends a download fetched to part: a whole one takes the cache name path, and a failed or
         /// cancelled one, or one that another download of the same file beat, is deleted. Returns
         /// whether path holds the file.
